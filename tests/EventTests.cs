@@ -7,11 +7,11 @@ public class EventTests
 	AxMap map = new AxMap();
 	List<object> got = new List<object>();
 
-	MapWinGIS._DMapEvents ocx;
+	MapWinGIS._DMapEvents sink;
 
 	public EventTests()
 	{
-		ocx = new AxMapEventMulticaster(map);
+		sink = new AxMapEventMulticaster(map);
 	}
 
 	[Fact]
@@ -20,9 +20,9 @@ public class EventTests
 		map.MouseDownEvent += (s, e) => got.Add($"down {e.button} {e.shift} {e.x} {e.y} {s == map}");
 		map.MouseMoveEvent += (s, e) => got.Add($"move {e.button} {e.shift} {e.x} {e.y} {s == map}");
 		map.MouseUpEvent += (s, e) => got.Add($"up {e.button} {e.shift} {e.x} {e.y} {s == map}");
-		ocx.MouseDown(1, 2, 3, 4);
-		ocx.MouseMove(0, 1, 5, 6);
-		ocx.MouseUp(2, 0, 7, 8);
+		sink.MouseDown(1, 2, 3, 4);
+		sink.MouseMove(0, 1, 5, 6);
+		sink.MouseUp(2, 0, 7, 8);
 		Assert.Equal(new object[] { "down 1 2 3 4 True", "move 0 1 5 6 True", "up 2 0 7 8 True" }, got);
 	}
 
@@ -31,8 +31,8 @@ public class EventTests
 	{
 		map.SelectBoxDrag += (s, e) => got.Add($"drag {e.left} {e.right} {e.bottom} {e.top}");
 		map.SelectBoxFinal += (s, e) => got.Add($"final {e.left} {e.right} {e.bottom} {e.top}");
-		ocx.SelectBoxDrag(1, 2, 3, 4);
-		ocx.SelectBoxFinal(5, 6, 7, 8);
+		sink.SelectBoxDrag(1, 2, 3, 4);
+		sink.SelectBoxFinal(5, 6, 7, 8);
 		Assert.Equal(new object[] { "drag 1 2 3 4", "final 5 6 7 8" }, got);
 	}
 
@@ -44,20 +44,20 @@ public class EventTests
 		map.OnDrawBackBuffer += (s, e) => got.Add(e.backBuffer);
 		map.MapStateEvent += (s, e) => got.Add(e.layerHandle);
 		map.FileDropped += (s, e) => got.Add(e.filename);
-		ocx.DblClick();
-		ocx.ExtentsChanged();
-		ocx.OnDrawBackBuffer(7);
-		ocx.MapState(3);
-		ocx.FileDropped("a.shp");
+		sink.DblClick();
+		sink.ExtentsChanged();
+		sink.OnDrawBackBuffer(7);
+		sink.MapState(3);
+		sink.FileDropped("a.shp");
 		Assert.Equal(new object[] { "dblclick", "extents", 7, 3, "a.shp" }, got);
 	}
 
 	[Fact]
 	public void EventsWithNoHandlerAreDropped()
 	{
-		ocx.MouseDown(1, 0, 2, 3);
-		ocx.SelectBoxFinal(1, 2, 3, 4);
-		ocx.ExtentsChanged();
-		ocx.FileDropped("a.shp");
+		sink.MouseDown(1, 0, 2, 3);
+		sink.SelectBoxFinal(1, 2, 3, 4);
+		sink.ExtentsChanged();
+		sink.FileDropped("a.shp");
 	}
 }
